@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class renderer : MonoBehaviour {
+	
+	void Start () {
+	
+	
+	}
+	
+	void Update () {
+		
+	}
+}
