@@ -32,6 +32,22 @@ public static class Play
 		Engine.Frame();
 	}
 
+	// from the title through the gun screen into the battle of the map
+	public static void Battle(string prefs = null, int map = 0)
+	{
+		Start(0, prefs);
+		Tap(500, 300);
+		if (map == 1)
+			Tap("senb");
+		Tap("\"PLAY\"");
+		Tap("\"PLAY\"");
+		Frames(10);
+	}
+
+	public static NpcController Npc(string name) => GameObject.Find(name).GetComponent<NpcController>();
+
+	public static Transform Eye => GameObject.Find("Camera").transform;
+
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++)

@@ -9,6 +9,7 @@ public class animations : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		currentAnimator = GetComponent<Animator>();
+		currentAnimator.Play("idle");
 		last = bullets;
 	}
 	
