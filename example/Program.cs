@@ -28,8 +28,9 @@ static class Program
 		{
 			Vector3 body = eye.WorldToScreenPoint(o.transform.position + new Vector3(0, 1, 0));
 			Vector3 head = eye.WorldToScreenPoint(o.transform.position + new Vector3(0, 2.3f, 0));
-			if (o.GetComponent<NpcController>() != null && body.z > 0 && body.x >= 0 && body.x < UnityEngine.Screen.width && body.y >= 0 && body.y < UnityEngine.Screen.height)
-				Console.WriteLine($"{o.name} body {body.x:0},{UnityEngine.Screen.height - body.y:0} head {head.x:0},{UnityEngine.Screen.height - head.y:0} distance {(o.transform.position - eye.transform.position).magnitude:0.0}");
+			NpcController npc = o.GetComponent<NpcController>();
+			if (npc != null && body.z > 0 && body.x >= 0 && body.x < UnityEngine.Screen.width && body.y >= 0 && body.y < UnityEngine.Screen.height)
+				Console.WriteLine($"{o.name} body {body.x:0},{UnityEngine.Screen.height - body.y:0} head {head.x:0},{UnityEngine.Screen.height - head.y:0} distance {(o.transform.position - eye.transform.position).magnitude:0.0}" + (npc.npcarry[0].life < 0 ? " dead" : ""));
 		}
 	}
 

@@ -38,8 +38,9 @@ public static class Scenes
 		GameObject man = Make("man", player.transform);
 		man.AddComponent<Animator>();
 		man.AddComponent<playanimator>();
-		// the enemies, at the first spawn points of the map until the game places them
-		foreach (string n in new[] { "a", "b", "c", "d" })
+		// the enemies, at the first spawn points of the map until the game places them; the first
+		// one, whose wave count the others follow, runs last
+		foreach (string n in new[] { "d", "c", "b", "a" })
 		{
 			GameObject enemy = Make("Character" + n);
 			enemy.layer = 9;

@@ -174,7 +174,8 @@ public class BattleTests
 		Assert.Equal(2, bursts);
 		Assert.Equal(0, a.npcarry[0].bullets);
 		Assert.True(Play.Heard("hited"));
-		Play.Frames(70);
+		while (a.npcarry[0].state == 5)
+			Play.Frames(1);
 		Assert.Equal(2, a.npcarry[0].bullets);
 	}
 
@@ -275,6 +276,7 @@ public class BattleTests
 		InSight("Charactera", 1);
 		Fire();
 		Assert.Equal(4, MainMenu.golden);
+		KillAll();
 		control_look.life = 0;
 		Play.Frames(1);
 		Assert.True(Play.Drew("\"LOST!\""));
