@@ -6,13 +6,6 @@ using Xunit;
 
 public class BattleTests
 {
-	static string Prefs(string lines)
-	{
-		string path = Path.GetTempFileName();
-		File.WriteAllText(path, lines);
-		return path;
-	}
-
 	static void Fire() => Play.Tap(916, 468);
 
 	// the enemy stands where the crosshair meets it this high above its feet
@@ -145,9 +138,9 @@ public class BattleTests
 		Assert.Equal(2, Alive().Length);
 		Vector3[] points = { new Vector3(-21f, -2f, 35.4f), new Vector3(31f, 1.2f, 52.6f), new Vector3(36f, -2f, -23f), new Vector3(4f, -4f, -32.7f), new Vector3(-44f, -1.9f, 7.4f) };
 		Assert.All(Alive(), n => Assert.Contains(points, p => (p - n.transform.position).magnitude < 1));
-		Play.Battle(Prefs("lever=1\n"));
+		Play.Battle(Play.Prefs("lever=1\n"));
 		Assert.Equal(3, Alive().Length);
-		Play.Battle(Prefs("lever1=2\n"), 1);
+		Play.Battle(Play.Prefs("lever1=2\n"), 1);
 		Assert.Equal(4, Alive().Length);
 		points = new[] { new Vector3(20f, -2.5f, 38f), new Vector3(0f, -2.5f, 38f), new Vector3(2f, 0.3f, 5.5f), new Vector3(-13.8f, -1f, 5.5f), new Vector3(-13.8f, -1f, -11f) };
 		Assert.All(Alive(), n => Assert.Contains(points, p => (p - n.transform.position).magnitude < 1));
@@ -193,7 +186,7 @@ public class BattleTests
 	[Fact]
 	public void GunButtonTakesTheNextBoughtGunAndReloads()
 	{
-		Play.Battle(Prefs("lockgund=1\n"));
+		Play.Battle(Play.Prefs("lockgund=1\n"));
 		Play.Tap(754, 504);
 		Assert.Equal(3, animations.gunflag);
 		Assert.Equal(-1, animations.bullets);
@@ -208,7 +201,7 @@ public class BattleTests
 	[Fact]
 	public void AimButtonTogglesTheVssScopeAndTheSliderMovesItCloser()
 	{
-		Play.Battle(Prefs("lockgund=1\n"));
+		Play.Battle(Play.Prefs("lockgund=1\n"));
 		Play.Tap(610, 504);
 		Assert.Equal(0, control_look.aimflag);
 		Play.Tap(754, 504);
@@ -249,7 +242,7 @@ public class BattleTests
 	[Fact]
 	public void ThirdWaveDeadPassesTheLevelAndSavesTheProgress()
 	{
-		string prefs = Prefs("");
+		string prefs = Play.Prefs("");
 		Play.Battle(prefs);
 		NpcController.wave = 2;
 		KillAll();

@@ -5,13 +5,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static string Prefs(string lines)
-	{
-		string path = Path.GetTempFileName();
-		File.WriteAllText(path, lines);
-		return path;
-	}
-
 	// the title, then the map screen, then the gun screen
 	static void ToGuns(string prefs = null)
 	{
@@ -35,7 +28,7 @@ public class MenuTests
 	[Fact]
 	public void MapScreenNumbersTheChosenMapsLevelsAndOpensTheGuns()
 	{
-		Play.Start(0, Prefs("lever=3\nlever1=7\n"));
+		Play.Start(0, Play.Prefs("lever=3\nlever1=7\n"));
 		Play.Tap(500, 300);
 		Assert.True(Play.Drew("\"4\""));
 		Assert.False(Play.Drew("\"5\""));
@@ -75,7 +68,7 @@ public class MenuTests
 	[Fact]
 	public void GunScreenArrowsStepThroughTheGunsAndBackReturns()
 	{
-		ToGuns(Prefs("golden=35\n"));
+		ToGuns(Play.Prefs("golden=35\n"));
 		Assert.True(Play.Drew("\"35\""));
 		Assert.Equal(new[] { "mosin" }, Shown());
 		Play.Tap("nextlab");
@@ -96,7 +89,7 @@ public class MenuTests
 	[Fact]
 	public void BuyingAGunTakesItsPriceOrShowsTheLetter()
 	{
-		string prefs = Prefs("golden=120\n");
+		string prefs = Play.Prefs("golden=120\n");
 		ToGuns(prefs);
 		Play.Tap("uplab");
 		Play.Tap("unlock");
@@ -148,7 +141,7 @@ public class MenuTests
 	[Fact]
 	public void GoldAndBoughtGunsOutliveARestart()
 	{
-		string prefs = Prefs("golden=60\n");
+		string prefs = Play.Prefs("golden=60\n");
 		ToGuns(prefs);
 		Play.Tap("nextlab");
 		Play.Tap("unlock");

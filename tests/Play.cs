@@ -17,6 +17,14 @@ public static class Play
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
+	// saved data of the test's own
+	public static string Prefs(string lines)
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllText(path, lines);
+		return path;
+	}
+
 	// the program starts at the level, over saved data of the test's own
 	public static void Start(int level = 0, string prefs = null)
 	{

@@ -6,12 +6,10 @@ using System.IO;
 
 namespace UnityEngine
 {
-	// a perspective camera over the whole screen
+	// a perspective camera over the whole screen, 60 degrees high
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-
-		float tan => (float)Math.Tan(fieldOfView * Math.PI / 360);
+		static float tan = (float)Math.Tan(Math.PI / 6);
 
 		// the camera's direction through a screen point, in pixels from the bottom left, at depth 1
 		Vector3 Through(Vector3 p) => new Vector3((p.x * 2 / Screen.width - 1) * tan * Screen.width / Screen.height, (p.y * 2 / Screen.height - 1) * tan, 1);
@@ -77,15 +75,14 @@ namespace UnityEngine
 		internal void Tick() { left -= Time.deltaTime; }
 	}
 
+	// its points only: nothing here draws the line
 	public class LineRenderer : Component
 	{
 		public Vector3[] positions = new Vector3[0];
-		public float startWidth, endWidth;
-		public Color startColor, endColor;
 
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetWidth(float start, float end) { }
+		public void SetColors(Color start, Color end) { }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 	}
 

@@ -50,15 +50,8 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text, GUIStyle style) { Draw("\"" + text + "\"", position); }
 
-		// true when a touch lifts inside it
-		public static bool Button(Rect position, string text, GUIStyle style)
-		{
-			Draw("\"" + text + "\"", position);
-			for (int i = 0; i < Input.touchCount; i++)
-				if (Input.GetTouch(i).phase == TouchPhase.Ended && position.Contains(new Vector2(Input.GetTouch(i).position.x, Screen.height - Input.GetTouch(i).position.y)))
-					return true;
-			return false;
-		}
+		// the scripts draw their labels with it and read the touches themselves
+		public static void Button(Rect position, string text, GUIStyle style) { Draw("\"" + text + "\"", position); }
 	}
 
 	public static class GUIUtility
