@@ -147,7 +147,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void EnemiesShootOneLifeABurstAndReloadAfterTwo()
+	public void EnemiesShootThreeBurstsOfOneLifeThenReload()
 	{
 		Play.Battle();
 		NpcController a = Play.Npc("Charactera");
@@ -164,8 +164,8 @@ public class BattleTests
 				Assert.Contains(GUI.drawn, d => d.what == "button" && d.alpha < 1);
 			}
 		}
-		Assert.Equal(2, bursts);
-		Assert.Equal(0, a.npcarry[0].bullets);
+		Assert.Equal(3, bursts);
+		Assert.Equal(-1, a.npcarry[0].bullets);
 		Assert.True(Play.Heard("hited"));
 		while (a.npcarry[0].state == 5)
 			Play.Frames(1);

@@ -138,7 +138,7 @@ public class NpcController : MonoBehaviour {
 		showtime++;
 		if (npcarry[0].attack == 0) {
 			int num = Random.Range(0, 70);
-			if (num == 10 && npcarry[0].bullets > 0) {
+			if (num == 10 && npcarry[0].bullets >= 0) {
 				npcarry[0].attack = 1;
 				gg.GetComponent<ParticleSystem>().Play();
 				npcarry[0].bullets--;
@@ -224,7 +224,7 @@ public class NpcController : MonoBehaviour {
 				}
 			}
 		}
-		if (npcarry[0].bullets <= 0) {
+		if (npcarry[0].bullets < 0) {
 			npcarry[0].state = 5;
 		}
 		AnimatorStateInfo info34 = currentAnimator.GetCurrentAnimatorStateInfo(0);
