@@ -78,10 +78,17 @@ public class BattleTests
 		float ground = Play.Eye.position.y;
 		Play.Tap(970, 342);
 		Play.Frames(3);
-		Assert.True(Play.Eye.position.y > ground + 0.5f);
+		float top = Play.Eye.position.y;
+		Assert.True(top > ground + 0.5f);
 		Assert.True(Play.Heard("jump"));
 		Play.Frames(60);
 		Assert.Equal(ground, Play.Eye.position.y, 3);
+		// the jump lasts its five frames whichever finger presses it
+		Engine.Down(4, 970, 342);
+		Play.Frames(1);
+		Engine.Up(4);
+		Play.Frames(4);
+		Assert.Equal(top, Play.Eye.position.y, 3);
 	}
 
 	[Fact]

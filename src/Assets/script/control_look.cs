@@ -27,6 +27,12 @@ public class control_look : MonoBehaviour
 
 	private int tail1;
 
+	private int tailjump;
+
+	private int tailgun;
+
+	private int tailaim;
+
 	public static int aimflag;
 
 	private int test;
@@ -568,11 +574,12 @@ public class control_look : MonoBehaviour
 		}
 		if (idjump != -1)
 		{
-			idjump++;
+			tailjump++;
 			characterController.Move(new Vector3(0f, 0.3f, 0f));
-			if (idjump >= 5)
+			if (tailjump >= 5)
 			{
 				idjump = -1;
+				tailjump = 0;
 			}
 		}
 		for (int i = 0; i < Input.touchCount; i++)
@@ -605,10 +612,11 @@ public class control_look : MonoBehaviour
 		}
 		if (idgun != -1)
 		{
-			idgun++;
-			if (idgun >= 5)
+			tailgun++;
+			if (tailgun >= 5)
 			{
 				idgun = -1;
+				tailgun = 0;
 			}
 		}
 		for (int i = 0; i < Input.touchCount; i++)
@@ -646,10 +654,11 @@ public class control_look : MonoBehaviour
 		}
 		if (idaim != -1)
 		{
-			idaim++;
-			if (idaim >= 5)
+			tailaim++;
+			if (tailaim >= 5)
 			{
 				idaim = -1;
+				tailaim = 0;
 			}
 		}
 		for (int i = 0; i < Input.touchCount; i++)
