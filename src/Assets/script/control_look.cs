@@ -13,7 +13,7 @@ public class control_look : MonoBehaviour
 
 	public static int flag;
 
-	private int dong;
+	private int kick;
 
 	private GameObject cube;
 
@@ -197,7 +197,7 @@ public class control_look : MonoBehaviour
 	{
 		movehit(10f, Screen.height / 2 - 65f * scal, 48f * scal, 130f * scal);
 		float turn = 0f;
-		string lookInput = judueFinger_midd();
+		string lookInput = judgeFinger_midd();
 		movehitend(10f, Screen.height / 2 - 65f * scal, 48f * scal, 130f * scal);
 		if (lookInput.Length > 2 && lookInput.Substring(0, 1).Equals("0"))
 		{
@@ -235,36 +235,36 @@ public class control_look : MonoBehaviour
 			rotationX -= 360f;
 		}
 		rotationY = Mathf.Clamp(rotationY, minY, maxY);
-		base.transform.localEulerAngles = new Vector3(0f - rotationY, rotationX, 0f);
-		Vector3 direction = base.transform.TransformDirection(Vector3.forward);
+		transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0f);
+		Vector3 direction = transform.TransformDirection(Vector3.forward);
 		curSpeed = 0f;
-		st = judueFinger(JoystickCenterX - 50f * scal, (float)h - 60f * scal - 50f * scal, 100f * scal);
-		if (dong != 0)
+		st = judgeFinger(JoystickCenterX - 50f * scal, h - 60f * scal - 50f * scal, 100f * scal);
+		if (kick != 0)
 		{
 			float recoil = 0f;
-			if (dong == 1 || dong == 2)
+			if (kick == 1 || kick == 2)
 			{
 				recoil = 0.5f;
 			}
-			else if (dong == 3 || dong == 4)
+			else if (kick == 3 || kick == 4)
 			{
 				recoil = -0.5f;
 			}
 			rotationY += recoil;
 			rotationY = Mathf.Clamp(rotationY, minY, maxY);
-			base.transform.localEulerAngles = new Vector3(0f - rotationY, rotationX, 0f);
-			dong++;
-			if (dong >= 5)
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0f);
+			kick++;
+			if (kick >= 5)
 			{
-				dong = 0;
+				kick = 0;
 			}
 		}
-		firehit((float)w - 110f * scal, (float)h - 60f * scal - 50f * scal, 100f * scal);
-		jumphit((float)w - 60f * scal + 30f * scal - 30f * scal, (float)h - 60f * scal - 70f * scal - 30f * scal, 60f * scal);
-		changegunhit((float)w - 60f * scal - 90f * scal - 30f * scal, (float)h - 40f * scal - 30f * scal, 60f * scal);
-		aimhit((float)w - 60f * scal - 90f * scal - 30f * scal - 80f * scal, (float)h - 40f * scal - 30f * scal, 60f * scal);
+		firehit(w - 110f * scal, h - 60f * scal - 50f * scal, 100f * scal);
+		jumphit(w - 60f * scal + 30f * scal - 30f * scal, h - 60f * scal - 70f * scal - 30f * scal, 60f * scal);
+		changegunhit(w - 60f * scal - 90f * scal - 30f * scal, h - 40f * scal - 30f * scal, 60f * scal);
+		aimhit(w - 60f * scal - 90f * scal - 30f * scal - 80f * scal, h - 40f * scal - 30f * scal, 60f * scal);
 		float distX = Mathf.Abs(JoystickCenterX - ddx);
-		float distY = Mathf.Abs((float)h - 60f * scal - ddy);
+		float distY = Mathf.Abs(h - 60f * scal - ddy);
 		if (distX + distY < 15f)
 		{
 			speed = 3f;
@@ -279,15 +279,15 @@ public class control_look : MonoBehaviour
 		}
 		if (st.Length > 2 && st.Substring(2, 1).Equals("2"))
 		{
-			curSpeed = speed * 1f;
+			curSpeed = speed;
 		}
 		else if (st.Length > 2 && st.Substring(3, 1).Equals("3"))
 		{
-			curSpeed = (0f - speed) * 1f;
+			curSpeed = -speed;
 		}
 		curSpeed *= 0.6f;
 		characterController.SimpleMove(direction * curSpeed);
-		direction = base.transform.TransformDirection(Vector3.right);
+		direction = transform.TransformDirection(Vector3.right);
 		float strafe = 0f;
 		if (st.Length > 2 && st.Substring(0, 1).Equals("0"))
 		{
@@ -295,16 +295,16 @@ public class control_look : MonoBehaviour
 		}
 		else if (st.Length > 2 && st.Substring(1, 1).Equals("1"))
 		{
-			strafe = (0f - speed) * 0.6f;
+			strafe = -speed * 0.6f;
 		}
 		characterController.SimpleMove(direction * strafe);
 		if (tail == 0)
 		{
-			cube.SetActive(value: false);
+			cube.SetActive(false);
 		}
 		else
 		{
-			cube.SetActive(value: true);
+			cube.SetActive(true);
 		}
 		if (idhit != -1 || tail != 0)
 		{
@@ -320,11 +320,11 @@ public class control_look : MonoBehaviour
 		}
 		if (tail1 == 0)
 		{
-			cube1.SetActive(value: false);
+			cube1.SetActive(false);
 		}
 		else
 		{
-			cube1.SetActive(value: true);
+			cube1.SetActive(true);
 		}
 		if (idhit1 != -1 || tail1 != 0)
 		{
@@ -355,7 +355,7 @@ public class control_look : MonoBehaviour
 
 	private void detect()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		Vector2 vector = new Vector2(Screen.width / 2, Screen.height / 2);
 		Camera camera;
 		if (NpcController.camera.isActiveAndEnabled)
@@ -397,7 +397,7 @@ public class control_look : MonoBehaviour
 
 	private void detect1()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		Vector2 vector = new Vector2(Screen.width / 2, Screen.height / 2);
 		Camera camera = NpcController.camera;
 		if (tail1 == 0)
@@ -443,11 +443,11 @@ public class control_look : MonoBehaviour
 		{
 			for (i = 0; i < 16; i++)
 			{
-				GUI.DrawTexture(new Rect(20f * scal + (float)i * 10f * scal, 20f * scal, 10f * scal, 12f * scal), bgbut);
+				GUI.DrawTexture(new Rect(20f * scal + i * 10f * scal, 20f * scal, 10f * scal, 12f * scal), bgbut);
 			}
 			for (i = 0; i < life; i++)
 			{
-				GUI.DrawTexture(new Rect(20f * scal + (float)i * 10f * scal, 20f * scal, 10f * scal, 12f * scal), button);
+				GUI.DrawTexture(new Rect(20f * scal + i * 10f * scal, 20f * scal, 10f * scal, 12f * scal), button);
 			}
 		}
 		if (life > 0 && NpcController.hadpass == 0)
@@ -537,7 +537,7 @@ public class control_look : MonoBehaviour
 				{
 					testg++;
 					NpcController.fired = 1;
-					dong = 1;
+					kick = 1;
 					if (animations.bullets > 0)
 					{
 						animations.bullets--;
@@ -702,7 +702,7 @@ public class control_look : MonoBehaviour
 				}
 				if (Input.GetTouch(i).phase == TouchPhase.Moved && idmove == Input.GetTouch(i).fingerId)
 				{
-					movedd += 0f - Input.GetTouch(i).position.y + LookStartY;
+					movedd += -Input.GetTouch(i).position.y + LookStartY;
 					LookStartY = Input.GetTouch(i).position.y;
 					if (movedd > 130f * scal - 20f * scal)
 					{
@@ -728,7 +728,7 @@ public class control_look : MonoBehaviour
 		}
 	}
 
-	private string judueFinger(float x1, float y1, float dd)
+	private string judgeFinger(float x1, float y1, float dd)
 	{
 		int right = 9;
 		int left = 9;
@@ -804,16 +804,14 @@ public class control_look : MonoBehaviour
 			{
 				down = 3;
 			}
-			string text = string.Empty;
-			return text + right + left + up + down;
+			return string.Empty + right + left + up + down;
 		}
 		return "-1";
 	}
 
 	private void moveball(float x, float y)
 	{
-		float distance = 0f;
-		distance = Mathf.Sqrt((x - JoystickCenterX) * (x - JoystickCenterX) + ((float)h - y - ((float)h - 60f * scal)) * ((float)h - y - ((float)h - 60f * scal)));
+		float distance = Mathf.Sqrt((x - JoystickCenterX) * (x - JoystickCenterX) + (h - y - (h - 60f * scal)) * (h - y - (h - 60f * scal)));
 		if (distance <= 50f * scal)
 		{
 			ballx = x - JoystickCenterX;
@@ -821,15 +819,15 @@ public class control_look : MonoBehaviour
 			return;
 		}
 		float centerX = JoystickCenterX;
-		float centerY = (float)h - 60f * scal;
-		float length = Mathf.Sqrt((x - centerX) * (x - centerX) + ((float)h - y - centerY) * ((float)h - y - centerY));
+		float centerY = h - 60f * scal;
+		float length = Mathf.Sqrt((x - centerX) * (x - centerX) + (h - y - centerY) * (h - y - centerY));
 		float edgeX = (x - centerX) / length * (50f * scal) + centerX;
-		float edgeY = ((float)h - y - centerY) / length * (50f * scal) + centerY;
+		float edgeY = (h - y - centerY) / length * (50f * scal) + centerY;
 		ballx = edgeX - JoystickCenterX;
-		bally = edgeY - ((float)h - 60f * scal);
+		bally = edgeY - (h - 60f * scal);
 	}
 
-	private string judueFinger_midd()
+	private string judgeFinger_midd()
 	{
 		int right = 9;
 		int left = 9;
@@ -950,8 +948,7 @@ public class control_look : MonoBehaviour
 				left = 9;
 			}
 			startFingerPosr = Input.GetTouch(i).position;
-			string text = string.Empty;
-			return text + right + left + up + down;
+			return string.Empty + right + left + up + down;
 		}
 		return "-1";
 	}
