@@ -3,17 +3,17 @@ using UnityEngine;
 public class NpcController : MonoBehaviour {
 	public Font font;
 	public static int hited = 0;
-	private GameObject gg;
+	private GameObject muzzle;
 	public static Camera camera;
 	public static Camera camera1;
-	private GameObject flood;
-	private LineRenderer reader;
+	private GameObject blood;
+	private LineRenderer line;
 	private RaycastHit hit;
 	private Ray ray;
 	private int showtime;
 	private int ishit;
 	private float ty;
-	public static int dead_amery = 0;
+	public static int dead_enemy = 0;
 	public Texture2D buts;
 	public static float scal;
 	public static int lever = 0;
@@ -56,18 +56,18 @@ public class NpcController : MonoBehaviour {
 		camera = GameObject.Find("Camera").GetComponent<Camera>();
 		camera1 = GameObject.Find("Camera/Camera1").GetComponent<Camera>();
 		camera1.enabled = false;
-		flood = GameObject.Find("Blood_Explosion");
-		gg = GameObject.Find(transform.name + "/Root/Hips/Spine/Spine1/RightShoulder/RightArm/RightForeArm/RightHand/RifleBase/MuzzleFlash");
+		blood = GameObject.Find("Blood_Explosion");
+		muzzle = GameObject.Find(transform.name + "/Root/Hips/Spine/Spine1/RightShoulder/RightArm/RightForeArm/RightHand/RifleBase/MuzzleFlash");
 		characterController = GetComponent<CharacterController>();
 		npcarry[0] = new npcman();
 		npcarry[0].name = transform.name;
 		npcarry[0].InitialPosition = transform.position;
 		npcarry[0].attack_per = Random.Range(0, 2);
-		reader = GetComponent<LineRenderer>();
-		reader.SetVertexCount(2);
-		reader.SetWidth(0.3f, 0.3f);
-		reader.SetColors(Color.red, Color.yellow);
-		reader.SetPosition(0, transform.position);
+		line = GetComponent<LineRenderer>();
+		line.SetVertexCount(2);
+		line.SetWidth(0.3f, 0.3f);
+		line.SetColors(Color.red, Color.yellow);
+		line.SetPosition(0, transform.position);
 		if (MainMenu.scenekind == 0) {
 			lever = PlayerPrefs.GetInt("lever");
 		} else if (MainMenu.scenekind == 1) {
@@ -96,29 +96,25 @@ public class NpcController : MonoBehaviour {
 			transform.position = new Vector3(-1000, -1000, -1000);
 			npcarry[0].life = -1;
 		}
-		Vector3 origin = transform.position + new Vector3(0, 0, 0);
+		Vector3 origin = transform.position;
 		offset = camera.transform.position - origin;
-		DectRact(origin, offset.normalized);
+		DetectRay(origin, offset.normalized);
 		if (npcarry[0].life >= 0) {
 			transform.LookAt(camera.transform.position);
 		}
 		detecthitnpc();
 		playanimator();
-		reader.SetPosition(0, transform.position + new Vector3(0, 2.5f, 0));
+		line.SetPosition(0, transform.position + new Vector3(0, 2.5f, 0));
 
-		Vector3 headDir = camera.transform.TransformDirection(Vector3.right);
-		Vector3 pointTarget = camera.transform.position + headDir * 6;
-		Vector3 offsets = pointTarget - headDir;
-		Vector3 dir = offsets.normalized;
 		Vector3 tager = camera.ScreenToWorldPoint(new Vector3(Screen.width * (0.5f + 0.4f * npcarry[0].attack_per), 80 + 50 * npcarry[0].attack_per, 10));
-		reader.SetPosition(1, tager);
+		line.SetPosition(1, tager);
 		if (headhit == 0) {
 			headhit = 1;
 		}
 
 		if (npcarry[0].attack == 0 || npcarry[0].life < 0 || ishit == 0 || control_look.life <= 0) {
-			reader.SetPosition(0, new Vector3(1000, 1000, 1000));
-			reader.SetPosition(1, new Vector3(1000, 1000, 1000));
+			line.SetPosition(0, new Vector3(1000, 1000, 1000));
+			line.SetPosition(1, new Vector3(1000, 1000, 1000));
 			headhit = 0;
 		}
 		if (headhit == 1) {
@@ -140,7 +136,7 @@ public class NpcController : MonoBehaviour {
 			int num = Random.Range(0, 70);
 			if (num == 10 && npcarry[0].bullets >= 0) {
 				npcarry[0].attack = 1;
-				gg.GetComponent<ParticleSystem>().Play();
+				muzzle.GetComponent<ParticleSystem>().Play();
 				npcarry[0].bullets--;
 
 			}
@@ -153,7 +149,6 @@ public class NpcController : MonoBehaviour {
 		cameranum++;
 
 		Vector3 target = hits;
-		Vector2 temps = new Vector2(Screen.width / 2, Screen.height / 2);
 		Vector3 cameratar = target - camera.transform.position;
 
 		int mindis = 10;
@@ -208,8 +203,7 @@ public class NpcController : MonoBehaviour {
 		}
 		AnimatorStateInfo info = currentAnimator.GetCurrentAnimatorStateInfo(0);
 		if (info.IsName("New State 2")) {
-			AnimatorStateInfo info2 = currentAnimator.GetCurrentAnimatorStateInfo(0);
-			if (info2.normalizedTime >= 1.0f) {
+			if (info.normalizedTime >= 1.0f) {
 				if (npcarry[0].life >= 0) {
 					int nums = Random.Range(0, 3);
 					if (nums == 0) {
@@ -247,18 +241,18 @@ public class NpcController : MonoBehaviour {
 	}
 
 
-	void DectRact(Vector3 origin, Vector3 direction) {
+	void DetectRay(Vector3 origin, Vector3 direction) {
 		ishit = 0;
 		RaycastHit hit;
-		float x9;
-		float x8;
+		float dx;
+		float dz;
 		if (Physics.Raycast(origin, direction, out hit)) {
 			hitnames = hit.transform.name;
-			x9 = Mathf.Abs(hit.transform.position.x - transform.position.x);
-			x8 = Mathf.Abs(hit.transform.position.z - transform.position.z);
+			dx = Mathf.Abs(hit.transform.position.x - transform.position.x);
+			dz = Mathf.Abs(hit.transform.position.z - transform.position.z);
 			if (hit.transform.name.Contains("Camera") || hit.transform.name.Equals("man") || hit.transform.name.Equals("gewehr43")) {
 
-				if (npcarry[0].life >= 0 && (x9 + x8) > 10f) {
+				if (npcarry[0].life >= 0 && (dx + dz) > 10f) {
 					characterController.SimpleMove(direction.normalized * 2);
 					
 					characterController.SimpleMove(direction.normalized);
@@ -304,7 +298,7 @@ public class NpcController : MonoBehaviour {
 		style.alignment = TextAnchor.MiddleLeft;
 		GUI.Button(new Rect(Screen.width / 2, 20 * MainMenu.UiScale, 40, 40), hourstr + hour + ":" + minustr + minu, style);
 		GUI.DrawTexture(new Rect(Screen.width / 2 - 36 * MainMenu.UiScale, 20 * MainMenu.UiScale - 16 * MainMenu.UiScale, 36 * MainMenu.UiScale, 32 * MainMenu.UiScale), control_look.times, ScaleMode.ScaleToFit);
-		if (dead_amery > 310 && wave >= 2 && transform.name.Equals("Charactera")) {
+		if (dead_enemy > 310 && wave >= 2 && transform.name.Equals("Charactera")) {
 			hadpass = 1;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - 180 * scal, Screen.height / 2 - 100 * scal, 360 * scal, 200 * scal), control_look.passed, ScaleMode.StretchToFill);
 			for (int i = 0; i < Input.touchCount; i++) {
@@ -372,7 +366,7 @@ public class NpcController : MonoBehaviour {
 			GUI.Button(new Rect(Screen.width / 2 - 40, Screen.height / 2 - 20 * MainMenu.UiScale, 40, 40), "TIME:", style1);
 			style1.alignment = TextAnchor.MiddleLeft;
 			style1.fontSize = (int)(35 * MainMenu.UiScale);
-			GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 - 20 * MainMenu.UiScale, 40, 40), string.Empty + (int)(NpcController.time / 60), style1);
+			GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 - 20 * MainMenu.UiScale, 40, 40), string.Empty + NpcController.time / 60, style1);
 			style1.alignment = TextAnchor.MiddleRight;
 			style1.fontSize = (int)(20 * MainMenu.UiScale);
 			GUI.Button(new Rect(Screen.width / 2 - 40, Screen.height / 2 - 40 * MainMenu.UiScale, 40, 40), "KILLED:", style1);
@@ -393,7 +387,7 @@ public class NpcController : MonoBehaviour {
 			GUI.Button(new Rect(Screen.width / 2 + 90 * scal, Screen.height / 2 + 100 * scal - 40 * scal, 40, 40), "PLAY", style1);
 
 		}
-		suan();
+		drawhud();
 
 	}
 	void detecthitnpc() {
@@ -416,10 +410,10 @@ public class NpcController : MonoBehaviour {
 					if (npcarry[0].life >= 0) {
 						Vector3 target = hit.normal;
 						float step = speed * Time.deltaTime;
-						Vector3 newDir = Vector3.RotateTowards(flood.transform.forward, target, step, 0.0f);
-						flood.transform.rotation = Quaternion.LookRotation(newDir);
+						Vector3 newDir = Vector3.RotateTowards(blood.transform.forward, target, step, 0.0f);
+						blood.transform.rotation = Quaternion.LookRotation(newDir);
 
-						flood.transform.position = hit.point;
+						blood.transform.position = hit.point;
 						HitParticleEffect.havedhit = 1;
 						if (npcarry[0].life >= 0) {
 							sound.enemy = 1;
@@ -459,7 +453,7 @@ public class NpcController : MonoBehaviour {
 
 
 	}
-	void suan() {
+	void drawhud() {
 		float x;
 		float z;
 		x = -(transform.position.x - camera.transform.position.x) / 20 * 16 * scal;
@@ -523,7 +517,7 @@ public class NpcController : MonoBehaviour {
 		}
 	}
 	void relife() {
-		if (dead_amery <= 310 && wave < 2) {
+		if (dead_enemy <= 310 && wave < 2) {
 			if (control_look.life > 0 && control_look.FrameFlag == 0) {
 				time++;
 			}
@@ -536,23 +530,23 @@ public class NpcController : MonoBehaviour {
 		}
 
 		if (npcarry[0].life < 0) {
-			dead_amery++;
+			dead_enemy++;
 		} else {
-			dead_amery = 0;
+			dead_enemy = 0;
 			passflag = 0;
 
 		}
-		if (dead_amery >400) {
-			dead_amery = 400;
+		if (dead_enemy >400) {
+			dead_enemy = 400;
 
 		}
-		if (wave >= 2 && dead_amery == 6) {
+		if (wave >= 2 && dead_enemy == 6) {
 			sound.passsound = 1;
 		}
 		if (wave >= 2) {
 			return;
 		}
-		if (dead_amery > 300) {
+		if (dead_enemy > 300) {
 			foreach (Transform child in gameObject.transform) {
 				child.gameObject.layer = 9;
 			}
