@@ -140,14 +140,11 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs=Input.GetTouch(0);
-				Vector2 pos =touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x<145*UiScale&&operate==0)
 				{
 					operate=1;
-					Touch touchss=Input.GetTouch(0);
-					Vector2 poss =touchss.position;
-					TouchStartY=(int)poss.y;
+					TouchStartY=(int)pos.y;
 				}
 			}
 		}
@@ -156,30 +153,23 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Moved)
 			{
-				Touch touchs=Input.GetTouch(0);
-				Vector2 pos =touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x<145*UiScale&&operate==1)
 				{
 					
 					float gsss=(guna.height*1.0f/(guna.width*1.0f)*145*UiScale);
-					Touch touss=Input.GetTouch(0);
-					Vector2 poss =touss.position;
-					if(70*UiScale+gundy+6*gsss>=Screen.height&&-poss.y+TouchStartY<0)
+					if(70*UiScale+gundy+6*gsss>=Screen.height&&-pos.y+TouchStartY<0)
 					{
 						gundy+=(int)(-Input.GetTouch(0).position.y+TouchStartY);
-						Touch touss1=Input.GetTouch(0);
-						Vector2 poss1 =touss1.position;
-						TouchStartY=(int)poss1.y;
+						TouchStartY=(int)pos.y;
 					}
 					else
 					{
-						if(-poss.y+TouchStartY>=0)
+						if(-pos.y+TouchStartY>=0)
 						{
 							gundy+=(int)(-Input.GetTouch(0).position.y+TouchStartY);
 							{
-								Touch touchss=Input.GetTouch(0);
-								Vector2 poss2 =touchss.position;
-								TouchStartY=(int)poss2.y;
+								TouchStartY=(int)pos.y;
 							}
 						}
 						
@@ -196,8 +186,7 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Ended)
 			{
-				Touch touchs=Input.GetTouch(0);
-				Vector2 pos =touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x<145*UiScale&&operate==1)
 				{
 					operate=0;
@@ -211,17 +200,12 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs=Input.GetTouch(0);
-				Vector2 pos =touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x<50*UiScale)
 				{
-					Touch touchss=Input.GetTouch(0);
-					Vector2 poss =touchss.position;
-					if(poss.y>Screen.height/2-30*UiScale)
+					if(pos.y>Screen.height/2-30*UiScale)
 					{
-						Touch touchsss=Input.GetTouch(0);
-						Vector2 posss =touchsss.position;
-						if(posss.y<Screen.height/2+30*UiScale)
+						if(pos.y<Screen.height/2+30*UiScale)
 						{
 							flaggun--;
 							if(flaggun<0)
@@ -243,17 +227,12 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs=Input.GetTouch(0);
-				Vector2 pos =touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x>Screen.width-50*UiScale)
 				{
-					Touch touchss=Input.GetTouch(0);
-					Vector2 poss =touchss.position;
-					if(poss.y>Screen.height/2-30*UiScale)
+					if(pos.y>Screen.height/2-30*UiScale)
 					{
-						Touch touchsss=Input.GetTouch(0);
-						Vector2 posss =touchsss.position;
-						if(posss.y<Screen.height/2+30*UiScale)
+						if(pos.y<Screen.height/2+30*UiScale)
 						{
 							flaggun++;
 							if(flaggun>3)
@@ -277,8 +256,7 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x >Screen.width-back.width*UiScale-10f)
 				{
 					if(Screen.height-Input.GetTouch(0).position.y<back.height*UiScale+10f*UiScale)
@@ -339,8 +317,7 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x >Screen.width-back.width*UiScale-10f)
 				{
 					if(Screen.height-Input.GetTouch(0).position.y<back.height*UiScale+10f*UiScale)
@@ -391,13 +368,10 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x>Screen.width/2-0.66f*exit.width*ExitScale/2)
 				{
-					Touch touchss =Input.GetTouch(0);
-					Vector2 poss=touchss.position;
-					if(poss.x<Screen.width/2)
+					if(pos.x<Screen.width/2)
 					{
 						if(Screen.height-Input.GetTouch(0).position.y<exit.height*ExitScale/2+Screen.height/2)
 						{
@@ -415,13 +389,10 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x<Screen.width/2+0.66*exit.width*ExitScale/2)
 				{
-					Touch touchss =Input.GetTouch(0);
-					Vector2 poss=touchss.position;
-					if(poss.x>Screen.width/2)
+					if(pos.x>Screen.width/2)
 					{
 						if(Screen.height-Input.GetTouch(0).position.y<exit.height*ExitScale/2+Screen.height/2)
 						{
@@ -464,8 +435,7 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase ==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x < back.width*UiScale+10f)
 				{
 					if(Screen.height-Input.GetTouch(0).position.y<back.height*UiScale+10f*UiScale)
@@ -493,8 +463,7 @@ public class MainMenu : MonoBehaviour {
 			Touch touch=Input.GetTouch(0);
 			if(touch.phase ==TouchPhase.Began)
 			{
-				Touch touchs =Input.GetTouch(0);
-				Vector2 pos=touchs.position;
+				Vector2 pos=touch.position;
 				if(pos.x < back.width*UiScale+10f)
 				{
 					if(Screen.height-Input.GetTouch(0).position.y<back.height*UiScale+10f*UiScale)
@@ -520,13 +489,10 @@ public class MainMenu : MonoBehaviour {
 			Touch touchs=Input.GetTouch(0);
 			if(touchs.phase==TouchPhase.Began)
 			{
-				Touch touch =Input.GetTouch(0);
-				Vector2 pos=touch.position;
+				Vector2 pos=touchs.position;
 				if(pos.x >  256*UiScale+130*UiScale)
 				{
-					Touch touch1 =Input.GetTouch(0);
-					Vector2 pos1 =touch1.position;
-					if(pos1.x < 256*UiScale+130*UiScale+unlock.width*UiScale*0.8f)
+					if(pos.x < 256*UiScale+130*UiScale+unlock.width*UiScale*0.8f)
 					{
 						if(Screen.height-Input.GetTouch(0).position.y >  125*UiScale+guna.height*1.0f/(guna.width*1.0f)*200*UiScale/2+50*UiScale)
 						{
@@ -789,9 +755,7 @@ public class MainMenu : MonoBehaviour {
 							{
 								if(Screen.height-Input.GetTouch(i).position.y<xxxx+scenea.height*1.0f/(scenea.width*1.0f)*120*UiScale*scals)
 								{
-									Touch touchss=Input.GetTouch(i);
-									Vector2 poss=touchss.position;
-									if(poss.x<64*UiScale  - (60)*UiScale +(120)*UiScale)
+									if(touch.position.x<64*UiScale  - (60)*UiScale +(120)*UiScale)
 									{
 										sound.button=1;
 										scenekind =0;
@@ -799,18 +763,14 @@ public class MainMenu : MonoBehaviour {
 									else
 									
 									{
-										Touch touchss1=Input.GetTouch(i);
-										Vector2 poss1=touchss1.position;
-										if(poss1.x<64*UiScale  - (60)*UiScale +(240)*UiScale)
+										if(touch.position.x<64*UiScale  - (60)*UiScale +(240)*UiScale)
 										{
 											scenekind =1;
 											sound.button =1;
 										}
 										else
 										{
-											Touch touchss2=Input.GetTouch(i);
-											Vector2 poss2=touchss2.position;
-											if(poss2.x<64*UiScale  - (60)*UiScale +(360)*UiScale)
+											if(touch.position.x<64*UiScale  - (60)*UiScale +(360)*UiScale)
 											{
 												scenekind =2;
 												sound.button =1;
