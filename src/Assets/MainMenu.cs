@@ -636,36 +636,36 @@ public class MainMenu : MonoBehaviour {
 		
 		if (lever ==0) {
 			
-			GUIStyle rlabbanrt =new GUIStyle();
-			rlabbanrt.normal.background =null; 
-			rlabbanrt.alignment = TextAnchor.MiddleCenter; 
-			rlabbanrt.normal.textColor=new Color(1,1,1); 
+			GUIStyle style =new GUIStyle();
+			style.normal.background =null; 
+			style.alignment = TextAnchor.MiddleCenter; 
+			style.normal.textColor=new Color(1,1,1); 
 			StartFrameCount=StartFrameCount+1;
 
-			rlabbanrt.fontSize =(int)(30*UiScale*dscal);
-			rlabbanrt.font =font;
+			style.fontSize =(int)(30*UiScale*dscal);
+			style.font =font;
 
-			GUI.Button (new Rect (90*UiScale,Screen.height*0.66f,40,40), "TAP TO START", rlabbanrt);
-			rlabbanrt.normal.textColor=new Color(1,1,0); 
-			rlabbanrt.alignment = TextAnchor.MiddleCenter; 
-			rlabbanrt.fontSize =(int)(35*UiScale);
-			rlabbanrt.font =font1;
+			GUI.Button (new Rect (90*UiScale,Screen.height*0.66f,40,40), "TAP TO START", style);
+			style.normal.textColor=new Color(1,1,0); 
+			style.alignment = TextAnchor.MiddleCenter; 
+			style.fontSize =(int)(35*UiScale);
+			style.font =font1;
 					
-			GUI.Button (new Rect (Screen.width/2,Screen.height/3,60,60), "COUNTER SNIPER SHOOT", rlabbanrt);
+			GUI.Button (new Rect (Screen.width/2,Screen.height/3,60,60), "COUNTER SNIPER SHOOT", style);
 
 		}
 		else
 		{
 			if (lever ==1) {
-				GUIStyle rlabbanr =new GUIStyle();
-				rlabbanr.normal.background =null; 
-				rlabbanr.alignment = TextAnchor.MiddleCenter; 
-				rlabbanr.normal.textColor=new Color(1,1,1); 
-				rlabbanr.fontSize=(int)(20*UiScale);
-				rlabbanr.font =font;
+				GUIStyle playstyle =new GUIStyle();
+				playstyle.normal.background =null; 
+				playstyle.alignment = TextAnchor.MiddleCenter; 
+				playstyle.normal.textColor=new Color(1,1,1); 
+				playstyle.fontSize=(int)(20*UiScale);
+				playstyle.font =font;
 				GUI.DrawTexture(new Rect(Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/2),play,ScaleMode.StretchToFill);
 
-				GUI.Button (new Rect (Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/1.8f), "PLAY", rlabbanr);
+				GUI.Button (new Rect (Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/1.8f), "PLAY", playstyle);
 
 				GUI.DrawTexture(new Rect(10f,10f*UiScale,back.width*UiScale/2,back.height*UiScale/2),back,ScaleMode.StretchToFill);
 
@@ -743,7 +743,7 @@ public class MainMenu : MonoBehaviour {
 
 
 
-				float xxxx=back.height*UiScale+20*UiScale + (-scals+1)*scenea.height*1.0f/(scenea.width*1.0f)*120*UiScale*0.5f;
+				float sceney=back.height*UiScale+20*UiScale + (-scals+1)*scenea.height*1.0f/(scenea.width*1.0f)*120*UiScale*0.5f;
 				if(noaction>=3)
 				{
 					for(int i=0;i<Input.touchCount;i++)
@@ -751,9 +751,9 @@ public class MainMenu : MonoBehaviour {
 						Touch touch=Input.GetTouch(i);
 						if(touch.phase==TouchPhase.Began)
 						{
-							if(Screen.height-Input.GetTouch(i).position.y>xxxx)
+							if(Screen.height-Input.GetTouch(i).position.y>sceney)
 							{
-								if(Screen.height-Input.GetTouch(i).position.y<xxxx+scenea.height*1.0f/(scenea.width*1.0f)*120*UiScale*scals)
+								if(Screen.height-Input.GetTouch(i).position.y<sceney+scenea.height*1.0f/(scenea.width*1.0f)*120*UiScale*scals)
 								{
 									if(touch.position.x<64*UiScale  - (60)*UiScale +(120)*UiScale)
 									{
@@ -810,12 +810,12 @@ public class MainMenu : MonoBehaviour {
 
 				float ss=lockd.height*1.0f/(lockd.width*1.0f)*48*UiScale;
 
-				GUIStyle rl =new GUIStyle();
-				rl.normal.background =null; 
-				rl.alignment = TextAnchor.LowerCenter; 
-				rl.normal.textColor=new Color(0,0,0); 
-				rl.fontSize=(int)(30*UiScale);
-				rl.font =font;
+				GUIStyle numstyle =new GUIStyle();
+				numstyle.normal.background =null; 
+				numstyle.alignment = TextAnchor.LowerCenter; 
+				numstyle.normal.textColor=new Color(0,0,0); 
+				numstyle.fontSize=(int)(30*UiScale);
+				numstyle.font =font;
 				for(int i=0;i<6;i++)
 				{
 					if(i>maxs)
@@ -825,7 +825,7 @@ public class MainMenu : MonoBehaviour {
 					else
 					{
 						GUI.DrawTexture(new Rect(181*UiScale+i*52*UiScale,160*UiScale,48*UiScale, ss),num,ScaleMode.StretchToFill);
-						GUI.Label(new Rect(181*UiScale+i*52*UiScale,160*UiScale,48*UiScale, ss), ""+(i+1),rl);
+						GUI.Label(new Rect(181*UiScale+i*52*UiScale,160*UiScale,48*UiScale, ss), ""+(i+1),numstyle);
 					}
 				}
 				for(int i=0;i<6;i++)
@@ -837,31 +837,31 @@ public class MainMenu : MonoBehaviour {
 					else
 					{
 						GUI.DrawTexture(new Rect(181*UiScale+i*52*UiScale,160*UiScale+ss+10*UiScale,48*UiScale, ss),num,ScaleMode.StretchToFill);
-						GUI.Label(new Rect(181*UiScale+i*52*UiScale,160*UiScale+ss+10*UiScale,48*UiScale, ss), ""+(i+7),rl);
+						GUI.Label(new Rect(181*UiScale+i*52*UiScale,160*UiScale+ss+10*UiScale,48*UiScale, ss), ""+(i+7),numstyle);
 					}
 				}
 
 				if(isexit ==1)
 				{
-					float xxx=exit.width*ExitScale*dscal;
-					float yyy=exit.height*ExitScale*dscal;
-					GUI.DrawTexture(new Rect(Screen.width/2-(xxx/2),Screen.height/2-(yyy/2), xxx,yyy),exit,ScaleMode.StretchToFill);
+					float exitw=exit.width*ExitScale*dscal;
+					float exith=exit.height*ExitScale*dscal;
+					GUI.DrawTexture(new Rect(Screen.width/2-(exitw/2),Screen.height/2-(exith/2), exitw,exith),exit,ScaleMode.StretchToFill);
 				}
 
 
 			}
 			else if(lever ==2)
 			{
-				GUIStyle rlabbanr =new GUIStyle();
-				rlabbanr.normal.background =null; 
-				rlabbanr.alignment = TextAnchor.MiddleCenter; 
-				rlabbanr.normal.textColor=new Color(1,1,1); 
-				rlabbanr.fontSize=(int)(20*UiScale);
-				rlabbanr.font =font;
+				GUIStyle playstyle =new GUIStyle();
+				playstyle.normal.background =null; 
+				playstyle.alignment = TextAnchor.MiddleCenter; 
+				playstyle.normal.textColor=new Color(1,1,1); 
+				playstyle.fontSize=(int)(20*UiScale);
+				playstyle.font =font;
 				
 				GUI.DrawTexture(new Rect(Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/2),play,ScaleMode.StretchToFill);
 				
-				GUI.Button (new Rect (Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/1.8f), "PLAY", rlabbanr);
+				GUI.Button (new Rect (Screen.width-back.width*UiScale-10f,10f*UiScale,back.width*UiScale,back.height*UiScale/1.8f), "PLAY", playstyle);
 				
 				GUI.DrawTexture(new Rect(10f,10f*UiScale,back.width*UiScale/2,back.height*UiScale/2),back,ScaleMode.StretchToFill);
 
@@ -908,41 +908,41 @@ public class MainMenu : MonoBehaviour {
 				float se=golde.height*1.0f/(golde.width*1.0f)*42*UiScale;
 				GUI.DrawTexture(new Rect(256*UiScale,10*UiScale,42*UiScale,se),golde,ScaleMode.StretchToFill);
 				
-				GUIStyle rlabbanrt =new GUIStyle();
-				rlabbanrt.normal.background =null; 
-				rlabbanrt.alignment = TextAnchor.LowerLeft; 
-				rlabbanrt.normal.textColor=new Color(1,1,1); 
+				GUIStyle style =new GUIStyle();
+				style.normal.background =null; 
+				style.alignment = TextAnchor.LowerLeft; 
+				style.normal.textColor=new Color(1,1,1); 
 				
-				rlabbanrt.fontSize =(int)(24*UiScale);
-				rlabbanrt.font =font;
+				style.fontSize =(int)(24*UiScale);
+				style.font =font;
 				
-				GUI.Button (new Rect (256*UiScale+42*UiScale,10*UiScale+se/2, 40, 40), ""+golden,rlabbanrt);
-				int tempbb =3;
+				GUI.Button (new Rect (256*UiScale+42*UiScale,10*UiScale+se/2, 40, 40), ""+golden,style);
+				int clips =3;
 				if(flaggun ==0)
 				{
-					tempbb =3;
+					clips =3;
 				}
 				else if(flaggun ==1)
 				{
-					tempbb =10;
+					clips =10;
 				}
 				else if(flaggun ==2)
 				{
-					tempbb =15;
+					clips =15;
 				}
 				else 
 				{
-					tempbb =20;
+					clips =20;
 				}
 
 				
 
 				
-				GUI.Button (new Rect (256*UiScale,130*UiScale+ss , 40, 40), "CLIPS   "+tempbb,rlabbanrt);
+				GUI.Button (new Rect (256*UiScale,130*UiScale+ss , 40, 40), "CLIPS   "+clips,style);
 
-				GUI.Button (new Rect (256*UiScale,130*UiScale+ss+30*UiScale , 40, 40), "RATE   "+(0.1*(flaggun+1)),rlabbanrt);
+				GUI.Button (new Rect (256*UiScale,130*UiScale+ss+30*UiScale , 40, 40), "RATE   "+(0.1*(flaggun+1)),style);
 
-				GUI.Button (new Rect (256*UiScale,130*UiScale+ss+60*UiScale , 40, 40), "FORCE   "+(20*(flaggun+1)),rlabbanrt);
+				GUI.Button (new Rect (256*UiScale,130*UiScale+ss+60*UiScale , 40, 40), "FORCE   "+(20*(flaggun+1)),style);
 				
 				
 
@@ -960,32 +960,32 @@ public class MainMenu : MonoBehaviour {
 				gunbb.transform.Rotate(new Vector3(0,0.3f , 0));
 				gundd.transform.Rotate(new Vector3(0,0.3f , 0));
 
-				rlabbanrt.alignment = TextAnchor.MiddleCenter; 
+				style.alignment = TextAnchor.MiddleCenter; 
 				GUI.DrawTexture(new Rect(10,Screen.height/2-next.height/2,next.width,next.height),UpArrowTexture,ScaleMode.StretchToFill);
 				GUI.DrawTexture(new Rect(Screen.width-next.width,Screen.height/2-next.height/2,next.width,next.height),next,ScaleMode.StretchToFill);
 
-				rlabbanrt.alignment = TextAnchor.MiddleRight; 
+				style.alignment = TextAnchor.MiddleRight; 
 				
-				string ww=string.Empty;
+				string gunname=string.Empty;
 				
 				if(flaggun==0)
 				{
-					ww="RIFLE";
+					gunname="RIFLE";
 				}
 				else if(flaggun==1)
 				{
-					ww="AK47";
+					gunname="AK47";
 				}
 				else if(flaggun==2)
 				{
-					ww="S1897";
+					gunname="S1897";
 				}
 				else
 				{
-					ww="VSS";
+					gunname="VSS";
 				}
 				
-				GUI.Button (new Rect (Screen.width/3,Screen.height/3, 40, 40), ww,rlabbanrt);
+				GUI.Button (new Rect (Screen.width/3,Screen.height/3, 40, 40), gunname,style);
 
 			}
 		}
